@@ -423,7 +423,7 @@ FirstParameter is the GameId where "SecondParameter(false)" is the testMode. */
 
     private void ShowInterstitial()
     {
-        if (PlayerPrefs.GetInt("NoAds", 0) == 1)
+        if (PlayerPrefs.GetInt("NoAds", 0) == 0)
         {
 
             AdmobAd.Instance().ShowInterstitialAd();

@@ -85,6 +85,7 @@ public class InterstitialAd : MonoBehaviour
 
 	void ShowAd()
 	{
+		GameAd [Random.Range (0, GameAd.Length)].SetActive (true);
 	}
 
 	void Update()

@@ -26,23 +26,57 @@ public class GameTests
 		return new GameObject (typeof (T).Name).AddComponent<T> ();
 	}
 
-	static GameObject Panel ()
+	static GameObject Panel (bool active = true)
 	{
-		return new GameObject ("panel");
+		GameObject panel = new GameObject ("panel");
+		panel.SetActive (active);
+		return panel;
+	}
+
+	// The main menu as its scene wires it.
+	static InterstitialAd Menu ()
+	{
+		InterstitialAd menu = Make<InterstitialAd> ();
+		menu.GameAd = new[] { Panel (false), Panel (false) };
+		menu.soundOn = Panel ();
+		menu.soundOff = Panel ();
+		menu.LoadingImage = Panel (false);
+		menu.controls = new[] { Panel (), Panel (), Panel () };
+		menu.Coins = Make<Text> ();
+		return menu;
+	}
+
+	// The ball shop as its scene wires it, started, with ball 0 shown.
+	static BallSelection Shop ()
+	{
+		BallSelection shop = Make<BallSelection> ();
+		shop.Ball = new GameObject[11];
+		for (int i = 0; i < 11; i++)
+			shop.Ball [i] = Panel (i == 0);
+		shop.BallPrice = new[] { 0, 500, 1000, 1500, 2000, 2500, 3000, 3500, 4000, 4500, 5000 };
+		shop.BuyBtn = Make<Button> ();
+		shop.SelectBtn = Make<Button> ();
+		shop.NotEnoughMoney = Panel (false);
+		shop.PricePanel = Panel ();
+		shop.loadingImage = Panel (false);
+		shop.MenuPanel = Panel ();
+		shop.MoneyTxt = Make<Text> ();
+		shop.BallPriceText = Make<Text> ();
+		shop.audio = Make<AudioSource> ();
+		shop.Cylinder = Panel ();
+		shop.BuyChapter = new[] { Panel (false), Panel (false), Panel (false) };
+		shop.ChapterSelectionPanel = Panel ();
+		shop.BallInAppPanel = Panel (false);
+		shop.BallInAppPrice = Make<Text> ();
+		shop.gameObject.SendMessage ("Start");
+		return shop;
 	}
 
 	[Fact]
 	public void BuyBallPaysWithEnoughMoneyAndShowsNotEnoughMoneyOtherwise ()
 	{
-		BallSelection shop = Make<BallSelection> ();
-		shop.MoneyTxt = Make<Text> ();
-		shop.audio = Make<AudioSource> ();
-		shop.NotEnoughMoney = Panel ();
-		shop.NotEnoughMoney.SetActive (false);
-		shop.MenuPanel = Panel ();
-		shop.BallPrice = new int[] { 0, 500, 1000 };
 		PlayerPrefs.SetInt ("MoneyCount", 600);
-		shop.gameObject.SendMessage ("Start");
+		BallSelection shop = Shop ();
 
 		BallSelection.BallNumber = 1;
 		shop.BuyBall ();
@@ -56,5 +90,31 @@ public class GameTests
 		Assert.Equal (0, PlayerPrefs.GetInt ("IsBall3Bought?"));
 		Assert.True (shop.NotEnoughMoney.activeSelf);
 		Assert.False (shop.MenuPanel.activeSelf);
+	}
+
+	[Fact]
+	public void MenuShowsOneHouseAdAfterTheDelay ()
+	{
+		PlayerPrefs.SetInt ("FirstTime", 1);
+		InterstitialAd menu = Menu ();
+		menu.gameObject.SendMessage ("Start");
+		Time.Tick (0.9f);
+		Assert.DoesNotContain (menu.GameAd, ad => ad.activeSelf);
+		Time.Tick (0.2f);
+		Assert.Single (menu.GameAd, ad => ad.activeSelf);
+	}
+
+	[Fact]
+	public void OpeningAChapterShowsTheInterstitialUnlessAdsAreOff ()
+	{
+		BallSelection shop = Shop ();
+		AdmobAd.Instance ().LoadInterstitialAd (true);
+		shop.SelectionChapter (1);
+		Assert.Equal (1, AdmobAd.instance.shown);
+
+		PlayerPrefs.SetInt ("NoAds", 1);
+		AdmobAd.Instance ().LoadInterstitialAd (true);
+		shop.SelectionChapter (1);
+		Assert.Equal (1, AdmobAd.instance.shown);
 	}
 }
