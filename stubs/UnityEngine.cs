@@ -8,6 +8,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		public string name;
 		internal bool destroyed;
 
 		// Like Unity's Object, a destroyed object counts as false.
@@ -39,7 +40,6 @@ namespace UnityEngine
 		// The objects of the scene that are not destroyed, in the order they were made.
 		public static readonly List<GameObject> live = new List<GameObject> ();
 
-		public string name;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get; private set; }
