@@ -4,7 +4,7 @@ public class AdmobAd
 {
 	public static AdmobAd instance = new AdmobAd ();
 
-	public bool loaded;
+	bool loaded;
 	public bool disabled;
 	public int shown;
 
