@@ -144,8 +144,8 @@ public class LevelSelection : MonoBehaviour {
 			
 			case 2:
 				PlayerPrefs.SetInt ("LevelNo", levelNo);
-				// Chapters 2 and 3 map level N to scene N + 2, so both reach the same scenes;
-				// chapter 4 uses N + 6.
+				// Each chapter after the first has five scenes of its own: chapter 2 maps level N
+				// to scene N + 2, chapter 3 to N + 7 and chapter 4 to N + 12.
 				Application.LoadLevel (levelNo + 2);
 				AdmobAd.Instance ().ShowInterstitialAd ();
 				AdmobAd.Instance ().LoadInterstitialAd (false);
@@ -153,14 +153,14 @@ public class LevelSelection : MonoBehaviour {
 
 			case 3:
 				PlayerPrefs.SetInt ("LevelNo", levelNo);
-				Application.LoadLevel (levelNo + 2);
+				Application.LoadLevel (levelNo + 7);
 				AdmobAd.Instance ().ShowInterstitialAd ();
 				AdmobAd.Instance ().LoadInterstitialAd (false);
 				break;
 
 			case 4:
 				PlayerPrefs.SetInt ("LevelNo", levelNo);
-				Application.LoadLevel (levelNo + 6);
+				Application.LoadLevel (levelNo + 12);
 				AdmobAd.Instance ().ShowInterstitialAd ();
 				AdmobAd.Instance ().LoadInterstitialAd (false);
 				break;

@@ -377,10 +377,10 @@ public class GameTests
 
 		PlayerPrefs.SetInt ("ChapterNo", 3);
 		LevelMenu ().StartLevel (1);
-		Assert.Equal (3, Application.loadedLevel);
+		Assert.Equal (8, Application.loadedLevel);
 		PlayerPrefs.SetInt ("ChapterNo", 4);
 		LevelMenu ().StartLevel (1);
-		Assert.Equal (7, Application.loadedLevel);
+		Assert.Equal (13, Application.loadedLevel);
 		Assert.Equal (10000, PlayerPrefs.GetInt ("MissionReward"));
 	}
 
