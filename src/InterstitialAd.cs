@@ -4,7 +4,6 @@ using Advertisements = UnityEngine.Advertisements.Advertisement;
 using ShowOptions = UnityEngine.Advertisements.ShowOptions;
 using ShowResult = UnityEngine.Advertisements.ShowResult;
 
-using UnityEngine.UI;
 
 
 /// <summary>
