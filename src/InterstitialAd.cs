@@ -50,7 +50,7 @@ public class InterstitialAd : MonoBehaviour
 
 		music = PlayerPrefs.GetInt ("music", 0);
 		// A stored value of 0 means sound on, so a fresh install starts audible.
-		if (music == 0f) {
+		if (music == 0) {
 			AudioListener.volume = 1f;
 			soundOn.gameObject.SetActive (true);
 			soundOff.gameObject.SetActive (false);
@@ -192,7 +192,7 @@ public class InterstitialAd : MonoBehaviour
 	public void AudioToggle()
 	{
 		music = PlayerPrefs.GetInt ("music", 0);
-		if (music == 0f) {
+		if (music == 0) {
 			AudioListener.volume = 0f;
 			PlayerPrefs.SetInt ("music", 1);
 			soundOn.gameObject.SetActive (false);

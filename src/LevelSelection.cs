@@ -41,7 +41,7 @@ public class LevelSelection : MonoBehaviour {
 
 
 		music = PlayerPrefs.GetInt ("music", 0);
-		if (music == 0f) {
+		if (music == 0) {
 			AudioListener.volume = 1f;
 			soundOn.gameObject.SetActive (true);
 			soundOff.gameObject.SetActive (false);
@@ -189,7 +189,7 @@ public class LevelSelection : MonoBehaviour {
 	{
 		music = PlayerPrefs.GetInt ("music", 0);
 
-		if (music == 0f) {
+		if (music == 0) {
 			AudioListener.volume = 0f;
 			PlayerPrefs.SetInt ("music", 1);
 			soundOn.gameObject.SetActive (false);
